@@ -1075,6 +1075,7 @@ namespace ERP.Win.DataItem
                     case (Keys.F5):
                         if (this.Tree.SelectedNode != null)
                             this.Tree.SelectedNode = this.Tree.SelectedNode;
+                        this.InitTree();
                         break;
                     case (Keys.Escape):
                         this.Close();//关闭窗口
