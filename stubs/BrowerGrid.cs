@@ -103,7 +103,6 @@ namespace Ixtarix.Common.Win.Controls
 
         public object this[int row, string column]
         {
-            get { return GetData(row, column); }
             set { base.Rows[row - 1].Cells[Cols[column].Index].Value = value; }
         }
     }

@@ -144,7 +144,7 @@ public class DataItemJobsTests
     }
 
     [Fact]
-    public void FindSelectsMatchingTypeThenTheNext()
+    public void FindSelectsMatchingTypesInTurn()
     {
         Window.Run(w =>
         {
@@ -160,6 +160,9 @@ public class DataItemJobsTests
             Assert.Equal("Red(A1)", w.Tree.SelectedNode.Text);
             w.Key(filter, Keys.Enter);
             Assert.Equal("Rose(C1)", w.Tree.SelectedNode.Text);
+            find.PerformClick();
+            find.PerformClick();
+            Assert.Equal("Red(A1)", w.Tree.SelectedNode.Text);
         });
     }
 

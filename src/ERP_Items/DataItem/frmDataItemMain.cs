@@ -71,6 +71,8 @@ namespace ERP.Win.DataItem
             {
                 if (hashTreeNode.ContainsKey(node.Text))
                 {
+                    if (node.Equals(Tree.Nodes[0].Nodes[Tree.Nodes[0].Nodes.Count - 1]))
+                        hashTreeNode.Clear();//找过的最后一个，下次从头找
                     continue;
                 }
                 if (node.Text.Contains(filter) || node.Text.Contains(filter.ToUpper()))
