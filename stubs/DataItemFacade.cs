@@ -27,6 +27,8 @@ namespace ERP.Facade
             AddColumns(item, typeof(string), "Char1", "Char2", "Char3", "Char4", "Char5");
             AddColumns(item, typeof(double), "Float1", "Float2", "Float3", "Float4", "Float5");
             AddColumns(item, typeof(string), "EnglishName", "ChtName", "BranchGuid");
+            type.PrimaryKey = new DataColumn[] { type.Columns["Guid"] };
+            item.PrimaryKey = new DataColumn[] { item.Columns["Guid"] };
             if (File.Exists(fileName))
                 store.ReadXml(fileName, XmlReadMode.IgnoreSchema);
             store.AcceptChanges();
@@ -36,7 +38,6 @@ namespace ERP.Facade
         {
             foreach (string name in names)
                 table.Columns.Add(name, type);
-            table.PrimaryKey = new DataColumn[] { table.Columns["Guid"] };
         }
 
         //取类别，typeGuid 不空时只取这一个
