@@ -17,6 +17,11 @@ public class DataItemJobsTests
             Assert.Equal("辅助资料管理", w.Root.Text);
             Assert.Equal(new[] { "Alpha(A1)", "Beta(B1)" }, w.TypeNodes());
             Assert.Equal(new[] { "Alpha", "Beta" }, w.GridColumn("Name"));
+
+            string beta = w.Root.Nodes[1].Name;
+            w.Form.Close();
+            w.Open(beta);
+            Assert.Equal(new[] { "Beta(B1)" }, w.TypeNodes());
         });
     }
 
@@ -104,7 +109,7 @@ public class DataItemJobsTests
     }
 
     [Fact]
-    public void EditItemFromGridRowOrFirstItemWithTreeFocused()
+    public void EditItemFromGridRowOrCurrentRowWithTreeFocused()
     {
         Window.Run(w =>
         {
@@ -122,6 +127,14 @@ public class DataItemJobsTests
             w.Answer(Window.Fill("G", "Vert"));
             w.Click("修改");
             Assert.Equal(new[] { "Rouge", "Vert" }, w.Stored("DataItem", "Name"));
+
+            w.ClickRow(2);
+            w.Select(w.Tree.SelectedNode);
+            w.Answer(d => { shown = d.Controls["tBName"].Text; Window.Fill("R", "Rot")(d); });
+            w.Key(w.Tree, Keys.F3);
+            w.AddItem("B", "Blue");
+            Assert.Equal("Rouge", shown);
+            Assert.Equal(new[] { "Blue", "Rot", "Vert" }, w.Stored("DataItem", "Name"));
         });
     }
 

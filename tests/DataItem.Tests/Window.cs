@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using ERP.Win.DataItem;
 using Ixtarix.Common;
+using Ixtarix.Common.Win;
 using Ixtarix.Common.Win.Controls;
 
 //像 Program.cs 一样打开辅助资料窗体，再像用户一样操作它的控件、回答它的对话框
@@ -50,11 +51,13 @@ class Window
             ExceptionDispatchInfo.Capture(error).Throw();
     }
 
-    public void Open()
+    //formParas：外壳传入的窗体参数
+    public void Open(string formParas = "")
     {
         Form = new frmDataItemMain();
         Form.FacadeURL = File;
         Form.LinkType = emLinkType.Local;
+        typeof(FormBase).GetField("formParas", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Form, formParas);
         Form.Show();
         Application.DoEvents();
     }

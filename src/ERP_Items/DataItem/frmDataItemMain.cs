@@ -726,7 +726,7 @@ namespace ERP.Win.DataItem
                             return;
                         }
                         Hashtable h2 = new Hashtable();
-                        h2["s"] = this.Grid.DataGrid.GetData(1, "Guid").ToString();
+                        h2["s"] = this.Grid.DataGrid.GetData(this.Grid.DataGrid.Row, "Guid").ToString();
                         tempDs = this.FacadeFor(h2, "GetDicDs") as DataSet;
 
                         fA.myCode = tempDs.Tables[0].Rows[0]["Code"].ToString();
@@ -937,7 +937,7 @@ namespace ERP.Win.DataItem
             try
             {
                 Hashtable h = new Hashtable();
-                h["typeGuid"] = this.typeguid;
+                h["typeGuid"] = itemTypeGuid;
                 DataSet ds = this.FacadeFor(h, "GetItemTypeDS") as DataSet;
                 Mainds = ds;
                 ds.Tables[0].Columns["Code"].Caption = "代码";
@@ -1069,6 +1069,7 @@ namespace ERP.Win.DataItem
                         break;
                     case (Keys.F3):
                         this.EditRow();//修改记录
+                        this.CreateTreeData();//树新数据，将多层次关系数据装入TREE中
                         break;
                     case (Keys.Delete):
                         this.DelRow();//删除记录	
