@@ -925,7 +925,7 @@ namespace ERP.Win.DataItem
                 ds.Tables[0].Columns["Code"].Caption = "代码";
                 ds.Tables[0].Columns["Name"].Caption = "名称";
                 ds.Tables[0].Columns["Notes"].Caption = "说明";
-                this.BuridGrid(ds);
+                this.BindGrid(ds);
             }
             catch (System.Exception err)
             {
@@ -943,7 +943,7 @@ namespace ERP.Win.DataItem
                 ds.Tables[0].Columns["Code"].Caption = "代码";
                 ds.Tables[0].Columns["Name"].Caption = "名称";
                 ds.Tables[0].Columns["Notes"].Caption = "说明";
-                this.BuridGrid(ds);
+                this.BindGrid(ds);
             }
             catch (System.Exception err)
             {
@@ -951,7 +951,7 @@ namespace ERP.Win.DataItem
             }
         }
         //绑定状态GRID
-        private void BuridGrid(DataSet ds)
+        private void BindGrid(DataSet ds)
         {
             try
             {
@@ -1025,7 +1025,7 @@ namespace ERP.Win.DataItem
                 ds.Tables[0].Columns["IsSystem"].Caption = "是否系统";
                 Mainds = ds;
 
-                BuridGrid(ds);
+                BindGrid(ds);
             }
             catch (System.Exception err)
             {
@@ -1050,7 +1050,7 @@ namespace ERP.Win.DataItem
                 ds.Tables[0].Columns["IsSystem"].Caption = "是否系统";
 
                 Mainds = ds;
-                BuridGrid(ds);
+                BindGrid(ds);
             }
             catch (System.Exception err)
             {
