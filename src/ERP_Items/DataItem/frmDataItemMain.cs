@@ -53,14 +53,14 @@ namespace ERP.Win.DataItem
 
         private void btnSelect_Click(object sender, EventArgs e)
         {
-            var selectNotes = tBfilter.Text.Trim();
-            if (string.IsNullOrEmpty(selectNotes))
+            var filter = tBfilter.Text.Trim();
+            if (string.IsNullOrEmpty(filter))
                 return;
 
-            setSelectNotes(selectNotes);
+            setSelectNodes(filter);
         }
 
-        private void setSelectNotes(string filter)
+        private void setSelectNodes(string filter)
         {
 
             if (Tree.Nodes.Count <= 0)
