@@ -475,7 +475,7 @@ namespace ERP.Win.DataItem
             }
             catch (System.Exception err)
             {
-                MessageBox.Show(err.Message.ToString(), "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(err.Message.ToString(), MsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
         //重新初始化TREE
@@ -749,10 +749,10 @@ namespace ERP.Win.DataItem
                                 tempDs.Tables[0].Rows[0]["HelpCode"] = fA.myHelpCode;
                             tempDs.Tables[0].Rows[0]["Notes"] = fA.myNotes;
                             h2["Mainds"] = tempDs;
-                            string x = this.FacadeFor(h2, "SaveDS").ToString();
-                            if (x != "")
+                            string strMessage = this.FacadeFor(h2, "SaveDS").ToString();
+                            if (strMessage != "")
                             {
-                                MessageBox.Show(this, x, MsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                MessageBox.Show(this, strMessage, MsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
                             else
                             {
@@ -798,10 +798,10 @@ namespace ERP.Win.DataItem
                                 this.Grid.DataGrid.Refresh();
                                 Hashtable h1 = new Hashtable();
                                 h1["Mainds"] = tempDs;
-                                string x = this.FacadeFor(h1, "SaveDS").ToString();
-                                if (x != "")
+                                string strMessage = this.FacadeFor(h1, "SaveDS").ToString();
+                                if (strMessage != "")
                                 {
-                                    MessageBox.Show(this, x, MsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    MessageBox.Show(this, strMessage, MsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 }
                                 this.InitTree();
                             }
@@ -861,8 +861,6 @@ namespace ERP.Win.DataItem
                         {
                             if (this.ShowMessage("你要删除\"" + this.Grid.DataGrid.GetData(this.Grid.DataGrid.Row, "Name").ToString() + "\"" + "的当前记录吗？", Ixtarix.Common.Win.emMessageButton.YesNo) == Ixtarix.Common.Win.emMessageResult.Yes)
                             {
-                                string aa = this.Grid.DataGrid.GetData(this.Grid.DataGrid.Row, "Fullname").ToString();
-
                                 string sGuid = Tree.SelectedNode.Name;
 
 
